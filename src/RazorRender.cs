@@ -27,7 +27,7 @@ namespace Kernel.Helpers
                 // plain string; any failure is logged and the method returns null.
                 Task<string> task = Task.Run(async () =>
                 {
-                    return await Razor.Templating.Core.RazorTemplateEngine.RenderAsync<TModel>(viewName, model);
+                    return await Razor.Templating.Core.RazorTemplateEngine.RenderAsync(viewName, model);
                 });
                 task.Wait();
                 vistaRenderizada = task.Result;
