@@ -6,7 +6,6 @@ using Microsoft.Extensions.Configuration;
 
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 using Xunit;
 
@@ -30,15 +29,15 @@ namespace Kernel.Helpers.Tests
         public void ConfigureOptions_AllOverloadsUseSqlServerWithConnectionAndAction()
         {
             Action<SqlServerDbContextOptionsBuilder> action = sql => sql.CommandTimeout(42);
-            var configured = new Func<DbContextOptions>[]
+            var configured = new DbContextOptions[]
             {
-                () => Configuration.ConfigureOptions(new DbContextOptionsBuilder(), action).Options,
-                () => new DbContextOptionsBuilder().ConfigureOptions(Configuration, action).Options,
-                () => new DbContextOptionsBuilder().ConfigureOptions(Connection, action).Options,
-                () => new DbContextOptionsBuilder<DbContext>().ConfigureOptions(Configuration, action).Options,
+                Configuration.ConfigureOptions(new DbContextOptionsBuilder(), action).Options,
+                new DbContextOptionsBuilder().ConfigureOptions(Configuration, action).Options,
+                new DbContextOptionsBuilder().ConfigureOptions(Connection, action).Options,
+                new DbContextOptionsBuilder<DbContext>().ConfigureOptions(Configuration, action).Options,
             };
 
-            foreach (var options in configured.Select(configure => configure()))
+            foreach (var options in configured)
             {
                 using var context = new DbContext(options);
                 var relational = RelationalOptionsExtension.Extract(options);
