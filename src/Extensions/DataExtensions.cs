@@ -35,7 +35,7 @@ namespace Kernel.Helpers.Extensions
         /// </summary>
         public static string TrimSqlQuery(this string sqlQuery)
         {
-            Match match = Regex.Match(sqlQuery, @"(\r\n)?(\s+)\w");
+            Match match = Regex.Match(sqlQuery, @"(\r\n)?(\s*)\w");
             // Regex.Match never returns null, so the 16-space fallback applies only if the group
             // value were null; a failed match gives an empty indent instead.
             string identation = match?.Groups[2]?.Value ?? new string(' ', 16); // identation 16 spaces;

@@ -52,6 +52,7 @@ namespace Kernel.Helpers.Tests
             string sql = "\r\n                SELECT Id\r\n                FROM Items\r\n                    WHERE Id = @id\r\n            ";
 
             Assert.Equal("SELECT Id\r\nFROM Items\r\n    WHERE Id = @id\r\n", sql.TrimSqlQuery());
+            Assert.Equal("SELECT Id, Name\r\nFROM Items\r\n", "SELECT Id, Name\r\nFROM Items\r\n".TrimSqlQuery());
         }
     }
 }
