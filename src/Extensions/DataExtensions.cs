@@ -38,8 +38,8 @@ namespace Kernel.Helpers.Extensions
             Match match = Regex.Match(sqlQuery, @"(\r\n)?(\s*)\w");
             // Regex.Match never returns null, so the 16-space fallback applies only if the group
             // value were null; a failed match gives an empty indent instead.
-            string identation = match?.Groups[2]?.Value ?? new string(' ', 16); // identation 16 spaces;
-            string pattern = @"(\r\n)?" + identation + @"(.*)\r\n( +$)?";
+            string indentation = match?.Groups[2]?.Value ?? new string(' ', 16); // indentation 16 spaces;
+            string pattern = @"(\r\n)?" + indentation + @"(.*)\r\n( +$)?";
 
             return Regex.Replace(sqlQuery, pattern, "$2\r\n");
         }
