@@ -44,9 +44,9 @@ namespace Kernel.Helpers
         {
             if (File.Exists(viewPathName))
             {
-                var indexText = File.ReadAllText(viewPathName);
+                var fileContent = File.ReadAllText(viewPathName);
 
-                return RenderPageOrViewContent(indexText, model);
+                return RenderPageOrViewContent(fileContent, model);
             }
             return null;
         }
@@ -58,15 +58,15 @@ namespace Kernel.Helpers
             // removed as well.
             var lines = content.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries)
                                 .Where(line => !line.Contains("@page") && !line.Contains("@model") && !line.Contains("@using"))
-                                .Select(line => line = line.Replace("@code {", "@{"));
+                                .Select(line => line.Replace("@code {", "@{"));
 
             content = string.Join(Environment.NewLine, lines);
 
             // A new engine compiles the template on every call; nothing is cached between calls.
             var razorEngine = new RazorEngine();
-            var numbersTemplate = razorEngine.Compile(content);
+            var template = razorEngine.Compile(content);
 
-            return numbersTemplate.Run(model);
+            return template.Run(model);
         }
     }
 }
