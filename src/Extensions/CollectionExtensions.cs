@@ -13,7 +13,7 @@ namespace Kernel.Helpers.Extensions
         /// </summary>
         public static Type[] UnionTypes(this Type[] first, Type[] second)
         {
-            List<Type> listFirst = first != null ? first.ToList() ?? new List<Type>() : new List<Type>();
+            List<Type> listFirst = first != null ? first.ToList() : new List<Type>();
 
             if (second != null)
             {

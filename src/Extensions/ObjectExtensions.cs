@@ -23,7 +23,7 @@ namespace Kernel.Helpers.Extensions
             var objSourceType = source.GetType();
             var objDestinationType = dest.GetType();
 
-            List<string> ignoredPropertiesAux = ignoredProperties != null ? ignoredProperties.ToList() ?? new List<string>() : new List<string>();
+            List<string> ignoredPropertiesAux = ignoredProperties != null ? ignoredProperties.ToList() : new List<string>();
 
 
             IEnumerable<PropertyInfo> sourceProperties = objSourceType.GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(x => !ignoredPropertiesAux.Contains(x.Name));
