@@ -13,9 +13,9 @@ namespace Kernel.Helpers
     /// </summary>
     public interface IHttpClientErrorPolicy
     {
-        void OnBreak(DelegateResult<HttpResponseMessage> arg1, TimeSpan arg2);
+        void OnBreak(DelegateResult<HttpResponseMessage> outcome, TimeSpan breakDuration);
         void OnReset();
-        void OnRetry(DelegateResult<HttpResponseMessage> arg1, TimeSpan arg2);
+        void OnRetry(DelegateResult<HttpResponseMessage> outcome, TimeSpan retryDelay);
     }
 
     public delegate void ConfigurationChangedEventHandler();
